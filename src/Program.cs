@@ -16,9 +16,8 @@ namespace EventingHost
                     subscriptionManagerHost.Open();
                     notificationManagerHost.Open();
 
-                    Console.WriteLine("Press any key to stop server(s)...");
+                    Console.WriteLine("Press Enter to stop server(s)...");
 
-                    // ReadLine waits for Enter, not any key, despite the prompt text.
                     Console.ReadLine();
 
                     // Explicit Close lets a shutdown fault reach the catch below; Dispose alone
