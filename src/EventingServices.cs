@@ -27,9 +27,7 @@ namespace RKiss.WSEventing
         public void Notify(string message)
         {
             foreach (string notifyTo in SubscriptionManagerService.Subscribers)
-            {
                 new ChannelFactory<IEventSink>(new BasicHttpBinding(), notifyTo).CreateChannel().Notify(message);
-            }
         }
     }
 }
